@@ -1,0 +1,100 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using cyroVio;
+
+namespace cyroVio.yonetici
+{
+    public partial class referansduzen : System.Web.UI.Page
+    {
+        sqlbaglantisi baglan = new sqlbaglantisi();
+        private String islem = "";
+        private String referansID = "";
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["yoneticiAd"] == null)
+            {
+                Response.Redirect("default.aspx");
+            }
+            referansID = Request.QueryString["referansID"];
+            islem = Request.QueryString["islem"];
+            if (!Page.IsPostBack)
+            {
+                Panel4.Visible = false;
+                SqlCommand cmd = new SqlCommand("Select * from referanslar", baglan.baglan());
+                SqlDataReader dr = cmd.ExecuteReader();
+                DataList1.DataSource = dr;
+                DataList1.DataBind();
+
+            }
+            if (islem == "sil")
+            {
+                SqlCommand cmdsil = new SqlCommand("delete from referanslar where referansID=@id", baglan.baglan());
+                cmdsil.Parameters.AddWithValue("@id", referansID ?? "");
+                cmdsil.ExecuteNonQuery();
+            }
+            if (islem == "degistir")
+            {
+                Panel4.Visible = true;
+            }
+        }
+
+        protected void Button2_Click(object sender, EventArgs e)
+        {
+            Panel1.Visible = true;
+        }
+
+        protected void Button3_Click(object sender, EventArgs e)
+        {
+            Panel1.Visible = false;
+        }
+
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            Panel2.Visible = true;
+        }
+
+        protected void Button5_Click(object sender, EventArgs e)
+        {
+            Panel2.Visible = false;
+        }
+
+        protected void Button7_Click(object sender, EventArgs e)
+        {
+            if (fuDosya.HasFile)
+            {
+                fuDosya.SaveAs(Server.MapPath("/anasayfaResim/" + fuDosya.FileName));
+                SqlCommand cmd = new SqlCommand("update referanslar set referansResim=@resim, referansisim=@isim where referansID=@id", baglan.baglan());
+                cmd.Parameters.AddWithValue("@resim", "/anasayfaResim/" + fuDosya.FileName);
+                cmd.Parameters.AddWithValue("@isim", TextBox1.Text);
+                cmd.Parameters.AddWithValue("@id", referansID ?? "");
+                cmd.ExecuteNonQuery();
+                Response.Redirect("referansduzen.aspx");
+
+            }
+            else
+            {
+                Button7.Text = "Resim Ekle!!";
+            }
+        }
+
+        protected void Button4_Click(object sender, EventArgs e)
+        {
+            if (fu_makaleDosya.HasFile)
+            {
+                fu_makaleDosya.SaveAs(Server.MapPath("/anasayfaResim/" + fu_makaleDosya.FileName));
+                SqlCommand cmd = new SqlCommand("insert into referanslar(referansResim) values(@resim)", baglan.baglan());
+                cmd.Parameters.AddWithValue("@resim", "/anasayfaResim/" + fu_makaleDosya.FileName);
+                cmd.ExecuteNonQuery();
+                Response.Redirect("referansduzen.aspx");
+
+            }
+            else
+            {
+                Button4.Text = "Resim Ekle!!";
+            }
+        }
+    }
+}
