@@ -1,5 +1,6 @@
 using System.Web;
 using System.Data.SqlClient;
+using System.Configuration;
 
 
 
@@ -9,7 +10,7 @@ namespace cyroVio
     {
         public SqlConnection baglan()
         {
-            SqlConnection baglan1 = new SqlConnection(@"Server=	203.0.113.10; DataBase=solveliaDB; User ID=dbuser; Password=<DB_PASSWORD>; Integrated Security=false ");
+            SqlConnection baglan1 = new SqlConnection(ConfigurationManager.ConnectionStrings["baglanweb"].ConnectionString);
             
 
             baglan1.Open();
