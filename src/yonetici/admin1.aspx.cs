@@ -62,7 +62,7 @@ namespace cyroVio.yonetici
                 SqlCommand cmd = new SqlCommand("insert into indexGaleri(indexResim) values(@resim)", baglan.baglan());
                 cmd.Parameters.AddWithValue("@resim", "/anasayfaResim/" + fu_makaleDosya.FileName);
                 cmd.ExecuteNonQuery();
-                Response.Redirect("admin.aspx");
+                Response.Redirect("admin1.aspx");
             
             }
             else
@@ -90,7 +90,7 @@ namespace cyroVio.yonetici
                 cmd.Parameters.AddWithValue("@resim", "/anasayfaResim/" + fuDosya.FileName);
                 cmd.Parameters.AddWithValue("@id", merdivenID ?? "");
                 cmd.ExecuteNonQuery();
-                Response.Redirect("admin.aspx");
+                Response.Redirect("admin1.aspx");
                 
             }
             else

@@ -25,7 +25,7 @@ namespace cyroVio.yonetici
             if(dr.Read())
             {
                 Session["yoneticiAd"] = dr["yoneticiAd"];
-                Response.Redirect("admin.aspx");
+                Response.Redirect("admin1.aspx");
             }
             else
             {

@@ -68,7 +68,7 @@ namespace cyroVio.yonetici
                 SqlCommand cmd = new SqlCommand("insert into korkuluklar(korkulukResim) values(@resim)", baglan.baglan());
                 cmd.Parameters.AddWithValue("@resim", "/korkuluklar/" + fu_makaleDosya.FileName);
                 cmd.ExecuteNonQuery();
-                Response.Redirect("korkulukduzen.aspx");
+                Response.Redirect("korkulukDuzenle.aspx");
 
             }
             else
@@ -86,7 +86,7 @@ namespace cyroVio.yonetici
                 cmd.Parameters.AddWithValue("@resim", "/korkuluklar/" + fuDosya.FileName);
                 cmd.Parameters.AddWithValue("@id", korkulukID ?? "");
                 cmd.ExecuteNonQuery();
-                Response.Redirect("korkulukduzen.aspx");
+                Response.Redirect("korkulukDuzenle.aspx");
 
             }
             else

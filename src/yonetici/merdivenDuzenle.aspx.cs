@@ -54,7 +54,7 @@ namespace cyroVio.yonetici
                 cmd.Parameters.AddWithValue("@kod", TextBox4.Text);
                 cmd.Parameters.AddWithValue("@id", merdivenID ?? "");
                 cmd.ExecuteNonQuery();
-                Response.Redirect("merdivenduzen.aspx");
+                Response.Redirect("merdivenDuzenle.aspx");
 
             }
             else
@@ -73,7 +73,7 @@ namespace cyroVio.yonetici
                 cmd.Parameters.AddWithValue("@kategori", TextBox1.Text);
                 cmd.Parameters.AddWithValue("@kod", TextBox3.Text);
                 cmd.ExecuteNonQuery();
-                Response.Redirect("merdivenduzen.aspx");
+                Response.Redirect("merdivenDuzenle.aspx");
 
             }
             else

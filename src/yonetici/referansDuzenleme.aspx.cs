@@ -71,7 +71,7 @@ namespace cyroVio.yonetici
                 cmd.Parameters.AddWithValue("@isim", TextBox1.Text);
                 cmd.Parameters.AddWithValue("@id", referansID ?? "");
                 cmd.ExecuteNonQuery();
-                Response.Redirect("referansduzen.aspx");
+                Response.Redirect("referansDuzenleme.aspx");
 
             }
             else
@@ -85,10 +85,11 @@ namespace cyroVio.yonetici
             if (fu_makaleDosya.HasFile)
             {
                 fu_makaleDosya.SaveAs(Server.MapPath("/anasayfaResim/" + fu_makaleDosya.FileName));
-                SqlCommand cmd = new SqlCommand("insert into referanslar(referansResim) values(@resim)", baglan.baglan());
+                SqlCommand cmd = new SqlCommand("insert into referanslar(referansResim,referansisim) values(@resim,@isim)", baglan.baglan());
                 cmd.Parameters.AddWithValue("@resim", "/anasayfaResim/" + fu_makaleDosya.FileName);
+                cmd.Parameters.AddWithValue("@isim", TextBox2.Text);
                 cmd.ExecuteNonQuery();
-                Response.Redirect("referansduzen.aspx");
+                Response.Redirect("referansDuzenleme.aspx");
 
             }
             else

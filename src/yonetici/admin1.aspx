@@ -1,0 +1,24 @@
+<%@ Page Title="Anasayfa Resimleri" Language="C#" MasterPageFile="~/yonetici/admin.Master" AutoEventWireup="true" CodeBehind="admin1.aspx.cs" Inherits="cyroVio.yonetici.admin1" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:Button ID="Button2" runat="server" Text="Ekle" OnClick="Button2_Click" />
+    <asp:Button ID="Button3" runat="server" Text="Eklemeyi Gizle" OnClick="Button3_Click" />
+    <asp:Panel ID="Panel1" runat="server" Visible="false">
+        Resim: <asp:FileUpload ID="fu_makaleDosya" runat="server" />
+        <asp:Button ID="Button4" runat="server" Text="Kaydet" OnClick="Button4_Click" />
+    </asp:Panel>
+    <asp:Button ID="Button1" runat="server" Text="Listele" OnClick="Button1_Click" />
+    <asp:Button ID="Button5" runat="server" Text="Listeyi Gizle" OnClick="Button5_Click" />
+    <asp:Panel ID="Panel2" runat="server">
+        <asp:DataList ID="DataList1" runat="server">
+            <ItemTemplate>
+                <img src='<%# Eval("indexResim") %>' alt="" width="200" />
+                <a href='admin1.aspx?islem=degistir&amp;anasayfaResimID=<%# Eval("anasayfaResimID") %>'>Değiştir</a>
+                <a href='admin1.aspx?islem=sil&amp;anasayfaResimID=<%# Eval("anasayfaResimID") %>'>Sil</a>
+            </ItemTemplate>
+        </asp:DataList>
+    </asp:Panel>
+    <asp:Panel ID="Panel4" runat="server">
+        Yeni resim: <asp:FileUpload ID="fuDosya" runat="server" />
+        <asp:Button ID="Button7" runat="server" Text="Değiştir" OnClick="Button7_Click" />
+    </asp:Panel>
+</asp:Content>

@@ -1,0 +1,75 @@
+using System.Text.RegularExpressions;
+
+public class AdminTests
+{
+    readonly Browser browser = new();
+
+    [Fact]
+    public async Task AdministratorSignsInToTheGalleryPage()
+    {
+        await browser.SignIn();
+        Assert.EndsWith("/yonetici/admin1.aspx", browser.Url);
+        Assert.Contains("/anasayfaResim/galeri-test.jpg", browser.Html);
+    }
+
+    [Fact]
+    public async Task WrongPasswordIsRefused()
+    {
+        Assert.Contains("Hatalı giriş yaptınız..!!", await browser.SignIn("admin", "yanlis"));
+        await browser.Get("/yonetici/admin1.aspx");
+        Assert.EndsWith("/yonetici/default.aspx", browser.Url);
+    }
+
+    [Theory]
+    [InlineData("admin1.aspx")]
+    [InlineData("merdivenDuzenle.aspx")]
+    [InlineData("korkulukDuzenle.aspx")]
+    [InlineData("referansDuzenleme.aspx")]
+    public async Task AdminPageSendsAVisitorWithoutSessionToSignIn(string page)
+    {
+        await browser.Get("/yonetici/" + page);
+        Assert.EndsWith("/yonetici/default.aspx", browser.Url);
+    }
+
+    [Fact]
+    public async Task SavingWithNoImageAsksForOne()
+    {
+        await browser.SignIn();
+        await browser.Click("Button2");
+        Assert.Contains("value=\"Resim Ekle!!\"", await browser.Click("Button4"));
+    }
+
+    [Theory]
+    [InlineData("admin1.aspx", "anasayfaResimID", "/anasayfaResim/", "/", "", "", "", "")]
+    [InlineData("merdivenDuzenle.aspx", "merdivenID", "/merdivenler/", "/kullanici/merdivenler.aspx?merdiven=5", "TextBox3", "KOD-EKLENEN", "TextBox4", "KOD-DEGISEN")]
+    [InlineData("korkulukDuzenle.aspx", "korkulukID", "/korkuluklar/", "/kullanici/korkuluklar.aspx", "", "", "", "")]
+    [InlineData("referansDuzenleme.aspx", "referansID", "/anasayfaResim/", "/kullanici/referans.aspx", "TextBox2", "Eklenen Referans", "TextBox1", "Degisen Referans")]
+    public async Task AdminAddsChangesAndDeletesWhatThePublicPageShows(string page, string id, string folder, string publicPage,
+        string addBox, string addText, string changeBox, string changeText)
+    {
+        var image = page.Replace(".aspx", "-eklenen.jpg");
+        var changed = page.Replace(".aspx", "-degisen.jpg");
+        Dictionary<string, string> Boxes(string box, string text, string category) =>
+            box == "" ? [] : page == "merdivenDuzenle.aspx" ? new() { [box] = text, [category] = "5" } : new() { [box] = text };
+        await browser.SignIn();
+        await browser.Get("/yonetici/" + page);
+        await browser.Click("Button2");
+        var list = await browser.Click("Button4", Boxes(addBox, addText, "TextBox1"), "fu_makaleDosya", image);
+        Assert.EndsWith("/yonetici/" + page, browser.Url);
+        Assert.Contains(folder + image, list);
+        Assert.Equal("image " + image, await browser.Get(folder + image));
+        Assert.Contains(folder + image, await browser.Get(publicPage));
+        Assert.Contains(addText, browser.Html);
+
+        var row = Regex.Match(list, Regex.Escape(image) + $".*?islem=degistir&amp;{id}=(\\d+)", RegexOptions.Singleline).Groups[1].Value;
+        await browser.Get($"/yonetici/{page}?islem=degistir&{id}={row}");
+        await browser.Click("Button7", Boxes(changeBox, changeText, "TextBox2"), "fuDosya", changed);
+        var shown = await browser.Get(publicPage);
+        Assert.Contains(folder + changed, shown);
+        Assert.Contains(changeText, shown);
+        Assert.DoesNotContain(image, shown);
+
+        await browser.Get($"/yonetici/{page}?islem=sil&{id}={row}");
+        Assert.DoesNotContain(changed, await browser.Get(publicPage));
+    }
+}
