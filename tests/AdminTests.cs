@@ -32,6 +32,17 @@ public class AdminTests
     }
 
     [Fact]
+    public async Task ButtonsShowAndHideTheAddFormAndTheList()
+    {
+        await browser.SignIn();
+        Assert.DoesNotContain("fu_makaleDosya", browser.Html);
+        Assert.Contains("fu_makaleDosya", await browser.Click("Button2"));
+        Assert.DoesNotContain("fu_makaleDosya", await browser.Click("Button3"));
+        Assert.DoesNotContain("galeri-test.jpg", await browser.Click("Button5"));
+        Assert.Contains("galeri-test.jpg", await browser.Click("Button1"));
+    }
+
+    [Fact]
     public async Task SavingWithNoImageAsksForOne()
     {
         await browser.SignIn();
