@@ -54,7 +54,7 @@ static class Tds
                 {
                     case 0x12: reply.Write(PreloginReply); break;
                     case 0x10: Login(reply); break;
-                    case 0x01: Execute(db, reply, Encoding.Unicode.GetString(data, BitConverter.ToInt32(data), data.Length - BitConverter.ToInt32(data)), []); break;
+                    case 0x01: Execute(db, reply, Encoding.Unicode.GetString(data.AsSpan(BitConverter.ToInt32(data))), []); break;
                     case 0x03: Rpc(db, reply, data); break;
                     default: continue;
                 }

@@ -51,33 +51,32 @@ public class AdminTests
     }
 
     [Theory]
-    [InlineData("admin1.aspx", "anasayfaResimID", "/anasayfaResim/", "/", "", "", "", "")]
-    [InlineData("merdivenDuzenle.aspx", "merdivenID", "/merdivenler/", "/kullanici/merdivenler.aspx?merdiven=5", "TextBox3", "KOD-EKLENEN", "TextBox4", "KOD-DEGISEN")]
-    [InlineData("korkulukDuzenle.aspx", "korkulukID", "/korkuluklar/", "/kullanici/korkuluklar.aspx", "", "", "", "")]
-    [InlineData("referansDuzenleme.aspx", "referansID", "/anasayfaResim/", "/kullanici/referans.aspx", "TextBox2", "Eklenen Referans", "TextBox1", "Degisen Referans")]
-    public async Task AdminAddsChangesAndDeletesWhatThePublicPageShows(string page, string id, string folder, string publicPage,
-        string addBox, string addText, string changeBox, string changeText)
+    [InlineData("admin1.aspx", "anasayfaResimID", "/anasayfaResim/", "/", "", "")]
+    [InlineData("merdivenDuzenle.aspx", "merdivenID", "/merdivenler/", "/kullanici/merdivenler.aspx?merdiven=5", "TextBox1=5;TextBox3=KOD-EKLENEN", "TextBox2=5;TextBox4=KOD-DEGISEN")]
+    [InlineData("korkulukDuzenle.aspx", "korkulukID", "/korkuluklar/", "/kullanici/korkuluklar.aspx", "", "")]
+    [InlineData("referansDuzenleme.aspx", "referansID", "/anasayfaResim/", "/kullanici/referans.aspx", "TextBox2=Eklenen Referans", "TextBox1=Degisen Referans")]
+    public async Task AdminAddsChangesAndDeletesWhatThePublicPageShows(string page, string id, string folder, string publicPage, string addBoxes, string changeBoxes)
     {
         var image = page.Replace(".aspx", "-eklenen.jpg");
         var changed = page.Replace(".aspx", "-degisen.jpg");
-        Dictionary<string, string> Boxes(string box, string text, string category) =>
-            box == "" ? [] : page == "merdivenDuzenle.aspx" ? new() { [box] = text, [category] = "5" } : new() { [box] = text };
+        Dictionary<string, string> Boxes(string boxes) =>
+            boxes.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(box => box.Split('=')).ToDictionary(box => box[0], box => box[1]);
         await browser.SignIn();
         await browser.Get("/yonetici/" + page);
         await browser.Click("Button2");
-        var list = await browser.Click("Button4", Boxes(addBox, addText, "TextBox1"), "fu_makaleDosya", image);
+        var list = await browser.Click("Button4", Boxes(addBoxes), "fu_makaleDosya", image);
         Assert.EndsWith("/yonetici/" + page, browser.Url);
         Assert.Contains(folder + image, list);
         Assert.Equal("image " + image, await browser.Get(folder + image));
         Assert.Contains(folder + image, await browser.Get(publicPage));
-        Assert.Contains(addText, browser.Html);
+        Assert.All(Boxes(addBoxes).Values, text => Assert.Contains(text, browser.Html));
 
         var row = Regex.Match(list, Regex.Escape(image) + $".*?islem=degistir&amp;{id}=(\\d+)", RegexOptions.Singleline).Groups[1].Value;
         await browser.Get($"/yonetici/{page}?islem=degistir&{id}={row}");
-        await browser.Click("Button7", Boxes(changeBox, changeText, "TextBox2"), "fuDosya", changed);
+        await browser.Click("Button7", Boxes(changeBoxes), "fuDosya", changed);
         var shown = await browser.Get(publicPage);
         Assert.Contains(folder + changed, shown);
-        Assert.Contains(changeText, shown);
+        Assert.All(Boxes(changeBoxes).Values, text => Assert.Contains(text, shown));
         Assert.DoesNotContain(image, shown);
 
         await browser.Get($"/yonetici/{page}?islem=sil&{id}={row}");
