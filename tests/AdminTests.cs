@@ -12,10 +12,12 @@ public class AdminTests
         Assert.Contains("/anasayfaResim/galeri-test.jpg", browser.Html);
     }
 
-    [Fact]
-    public async Task WrongPasswordIsRefused()
+    [Theory]
+    [InlineData("admin", "yanlis")]
+    [InlineData("duz", "duz")] // kept in the table as it is, not as its hash
+    public async Task WrongPasswordIsRefused(string name, string password)
     {
-        Assert.Contains("Hatalı giriş yaptınız..!!", await browser.SignIn("admin", "yanlis"));
+        Assert.Contains("Hatalı giriş yaptınız..!!", await browser.SignIn(name, password));
         await browser.Get("/yonetici/admin1.aspx");
         Assert.EndsWith("/yonetici/default.aspx", browser.Url);
     }
@@ -48,6 +50,31 @@ public class AdminTests
         await browser.SignIn();
         await browser.Click("Button2");
         Assert.Contains("value=\"Resim Ekle!!\"", await browser.Click("Button4"));
+    }
+
+    [Theory]
+    [InlineData("admin1.aspx")]
+    [InlineData("merdivenDuzenle.aspx")]
+    [InlineData("korkulukDuzenle.aspx")]
+    [InlineData("referansDuzenleme.aspx")]
+    public async Task AFileThatIsNoImageIsNotSaved(string page)
+    {
+        await browser.SignIn();
+        await browser.Get("/yonetici/" + page);
+        await browser.Click("Button2");
+        Assert.Contains("value=\"Resim Ekle!!\"", await browser.Click("Button4", null, "fu_makaleDosya", "notlar.txt"));
+        Assert.DoesNotContain("notlar.txt", await browser.Get("/yonetici/" + page));
+    }
+
+    [Fact]
+    public async Task AdminPagesGiveBackTheirDatabaseConnections()
+    {
+        // Client sockets to the database (port 14330 = 37FA) that are still open.
+        static int Open() => File.ReadLines("/proc/net/tcp").Count(line => line.Split(' ', StringSplitOptions.RemoveEmptyEntries) is [_, _, var remote, "01", ..] && remote.EndsWith(":37FA"));
+        await browser.SignIn();
+        var before = Open();
+        for (var i = 0; i < 20; i++) await browser.Get("/yonetici/admin1.aspx");
+        Assert.True(Open() - before < 10, $"{Open() - before} connections left open");
     }
 
     [Theory]

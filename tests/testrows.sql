@@ -11,3 +11,5 @@ INSERT INTO korkuluklar (korkulukResim) VALUES ('/korkuluklar/korkuluk-test.jpg'
 GO
 INSERT INTO referanslar (referansResim, referansisim) VALUES ('/anasayfaResim/referans-test.jpg', 'Test Referans')
 GO
+INSERT INTO yonetici (yoneticiAd, yoneticiSifre) VALUES ('duz', 'duz')
+GO

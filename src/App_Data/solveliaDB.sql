@@ -1,5 +1,6 @@
 -- The database solveliaDB of the site: its tables, the stored procedures that the public pages run,
--- and one administrator (yonetici), who signs in as admin with the password admin.
+-- and one administrator (yonetici), who signs in as admin with the password admin; yoneticiSifre keeps the
+-- hash of a password that the sign-in page makes (README).
 CREATE TABLE yonetici (yoneticiAd nvarchar(50) NOT NULL PRIMARY KEY, yoneticiSifre nvarchar(50) NOT NULL)
 GO
 CREATE TABLE indexGaleri (anasayfaResimID int IDENTITY(1,1) PRIMARY KEY, indexResim nvarchar(250))
@@ -16,5 +17,5 @@ CREATE PROCEDURE procKorkuluk AS SELECT * FROM korkuluklar
 GO
 CREATE PROCEDURE ReferansCekme AS SELECT * FROM referanslar
 GO
-INSERT INTO yonetici (yoneticiAd, yoneticiSifre) VALUES ('admin', 'admin')
+INSERT INTO yonetici (yoneticiAd, yoneticiSifre) VALUES ('admin', 'vqwDgZVvCI4/18P8P7rJBDV9y/ZP0H1aLUmt9sv2ROs=')
 GO

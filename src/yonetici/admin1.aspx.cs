@@ -30,6 +30,7 @@ namespace cyroVio.yonetici
                 SqlDataReader dr = cmd.ExecuteReader();
                 DataList1.DataSource = dr;
                 DataList1.DataBind();
+                cmd.Connection.Close();
 
             }
             if (islem == "sil")
@@ -37,6 +38,8 @@ namespace cyroVio.yonetici
                 SqlCommand cmdsil = new SqlCommand("delete from indexGaleri where anasayfaResimID=@id", baglan.baglan());
                 cmdsil.Parameters.AddWithValue("@id", merdivenID ?? "");
                 cmdsil.ExecuteNonQuery();
+                cmdsil.Connection.Close();
+                Response.Redirect("admin1.aspx");
             }
             if (islem == "degistir")
             {
@@ -56,12 +59,13 @@ namespace cyroVio.yonetici
 
         protected void Button4_Click(object sender, EventArgs e)
         {
-            if (fu_makaleDosya.HasFile)
+            if (resimDosyasi.uygun(fu_makaleDosya))
             {
                 fu_makaleDosya.SaveAs(Server.MapPath("/anasayfaResim/" + fu_makaleDosya.FileName));
                 SqlCommand cmd = new SqlCommand("insert into indexGaleri(indexResim) values(@resim)", baglan.baglan());
                 cmd.Parameters.AddWithValue("@resim", "/anasayfaResim/" + fu_makaleDosya.FileName);
                 cmd.ExecuteNonQuery();
+                cmd.Connection.Close();
                 Response.Redirect("admin1.aspx");
             
             }
@@ -83,13 +87,14 @@ namespace cyroVio.yonetici
 
         protected void Button7_Click(object sender, EventArgs e)
         {
-            if (fuDosya.HasFile)
+            if (resimDosyasi.uygun(fuDosya))
             {
                 fuDosya.SaveAs(Server.MapPath("/anasayfaResim/" + fuDosya.FileName));
                 SqlCommand cmd = new SqlCommand("update indexGaleri set indexResim=@resim where anasayfaResimID=@id", baglan.baglan());
                 cmd.Parameters.AddWithValue("@resim", "/anasayfaResim/" + fuDosya.FileName);
                 cmd.Parameters.AddWithValue("@id", merdivenID ?? "");
                 cmd.ExecuteNonQuery();
+                cmd.Connection.Close();
                 Response.Redirect("admin1.aspx");
                 
             }

@@ -27,12 +27,15 @@ namespace cyroVio.yonetici
                 SqlDataReader dr = cmd.ExecuteReader();
                 DataList1.DataSource = dr;
                 DataList1.DataBind();
+                cmd.Connection.Close();
             }
             if (islem == "sil")
             {
                 SqlCommand cmdsil = new SqlCommand("delete from korkuluklar where korkulukID=@id", baglan.baglan());
                 cmdsil.Parameters.AddWithValue("@id", korkulukID ?? "");
                 cmdsil.ExecuteNonQuery();
+                cmdsil.Connection.Close();
+                Response.Redirect("korkulukDuzenle.aspx");
             }
             if (islem == "degistir")
             {
@@ -62,12 +65,13 @@ namespace cyroVio.yonetici
 
         protected void Button4_Click(object sender, EventArgs e)
         {
-            if (fu_makaleDosya.HasFile)
+            if (resimDosyasi.uygun(fu_makaleDosya))
             {
                 fu_makaleDosya.SaveAs(Server.MapPath("/korkuluklar/" + fu_makaleDosya.FileName));
                 SqlCommand cmd = new SqlCommand("insert into korkuluklar(korkulukResim) values(@resim)", baglan.baglan());
                 cmd.Parameters.AddWithValue("@resim", "/korkuluklar/" + fu_makaleDosya.FileName);
                 cmd.ExecuteNonQuery();
+                cmd.Connection.Close();
                 Response.Redirect("korkulukDuzenle.aspx");
 
             }
@@ -79,13 +83,14 @@ namespace cyroVio.yonetici
 
         protected void Button7_Click(object sender, EventArgs e)
         {
-            if (fuDosya.HasFile)
+            if (resimDosyasi.uygun(fuDosya))
             {
                 fuDosya.SaveAs(Server.MapPath("/korkuluklar/" + fuDosya.FileName));
                 SqlCommand cmd = new SqlCommand("update korkuluklar set korkulukResim=@resim where korkulukID=@id", baglan.baglan());
                 cmd.Parameters.AddWithValue("@resim", "/korkuluklar/" + fuDosya.FileName);
                 cmd.Parameters.AddWithValue("@id", korkulukID ?? "");
                 cmd.ExecuteNonQuery();
+                cmd.Connection.Close();
                 Response.Redirect("korkulukDuzenle.aspx");
 
             }

@@ -28,12 +28,15 @@ namespace cyroVio.yonetici
                 SqlDataReader dr = cmd.ExecuteReader();
                 DataList1.DataSource = dr;
                 DataList1.DataBind();
+                cmd.Connection.Close();
             }
             if (islem == "sil")
             {
                 SqlCommand cmdsil = new SqlCommand("delete from merdivenler where merdivenID=@id", baglan.baglan());
                 cmdsil.Parameters.AddWithValue("@id", merdivenID ?? "");
                 cmdsil.ExecuteNonQuery();
+                cmdsil.Connection.Close();
+                Response.Redirect("merdivenDuzenle.aspx");
             }
             if (islem == "degistir")
             {
@@ -45,7 +48,7 @@ namespace cyroVio.yonetici
 
         protected void Button7_Click(object sender, EventArgs e)
         {
-            if (fuDosya.HasFile)
+            if (resimDosyasi.uygun(fuDosya))
             {
                 fuDosya.SaveAs(Server.MapPath("/merdivenler/" + fuDosya.FileName));
                 SqlCommand cmd = new SqlCommand("update merdivenler set merdivenResim=@resim,kategori=@kategori,kod=@kod where merdivenID=@id", baglan.baglan());
@@ -54,6 +57,7 @@ namespace cyroVio.yonetici
                 cmd.Parameters.AddWithValue("@kod", TextBox4.Text);
                 cmd.Parameters.AddWithValue("@id", merdivenID ?? "");
                 cmd.ExecuteNonQuery();
+                cmd.Connection.Close();
                 Response.Redirect("merdivenDuzenle.aspx");
 
             }
@@ -65,7 +69,7 @@ namespace cyroVio.yonetici
 
         protected void Button4_Click(object sender, EventArgs e)
         {
-            if(fu_makaleDosya.HasFile)
+            if(resimDosyasi.uygun(fu_makaleDosya))
             {
                 fu_makaleDosya.SaveAs(Server.MapPath("/merdivenler/" + fu_makaleDosya.FileName));
                 SqlCommand cmd = new SqlCommand("insert into merdivenler(merdivenResim,kategori,kod) values(@resim,@kategori,@kod)", baglan.baglan());
@@ -73,6 +77,7 @@ namespace cyroVio.yonetici
                 cmd.Parameters.AddWithValue("@kategori", TextBox1.Text);
                 cmd.Parameters.AddWithValue("@kod", TextBox3.Text);
                 cmd.ExecuteNonQuery();
+                cmd.Connection.Close();
                 Response.Redirect("merdivenDuzenle.aspx");
 
             }

@@ -27,6 +27,7 @@ namespace cyroVio.yonetici
                 SqlDataReader dr = cmd.ExecuteReader();
                 DataList1.DataSource = dr;
                 DataList1.DataBind();
+                cmd.Connection.Close();
 
             }
             if (islem == "sil")
@@ -34,6 +35,8 @@ namespace cyroVio.yonetici
                 SqlCommand cmdsil = new SqlCommand("delete from referanslar where referansID=@id", baglan.baglan());
                 cmdsil.Parameters.AddWithValue("@id", referansID ?? "");
                 cmdsil.ExecuteNonQuery();
+                cmdsil.Connection.Close();
+                Response.Redirect("referansDuzenleme.aspx");
             }
             if (islem == "degistir")
             {
@@ -63,7 +66,7 @@ namespace cyroVio.yonetici
 
         protected void Button7_Click(object sender, EventArgs e)
         {
-            if (fuDosya.HasFile)
+            if (resimDosyasi.uygun(fuDosya))
             {
                 fuDosya.SaveAs(Server.MapPath("/anasayfaResim/" + fuDosya.FileName));
                 SqlCommand cmd = new SqlCommand("update referanslar set referansResim=@resim, referansisim=@isim where referansID=@id", baglan.baglan());
@@ -71,6 +74,7 @@ namespace cyroVio.yonetici
                 cmd.Parameters.AddWithValue("@isim", TextBox1.Text);
                 cmd.Parameters.AddWithValue("@id", referansID ?? "");
                 cmd.ExecuteNonQuery();
+                cmd.Connection.Close();
                 Response.Redirect("referansDuzenleme.aspx");
 
             }
@@ -82,13 +86,14 @@ namespace cyroVio.yonetici
 
         protected void Button4_Click(object sender, EventArgs e)
         {
-            if (fu_makaleDosya.HasFile)
+            if (resimDosyasi.uygun(fu_makaleDosya))
             {
                 fu_makaleDosya.SaveAs(Server.MapPath("/anasayfaResim/" + fu_makaleDosya.FileName));
                 SqlCommand cmd = new SqlCommand("insert into referanslar(referansResim,referansisim) values(@resim,@isim)", baglan.baglan());
                 cmd.Parameters.AddWithValue("@resim", "/anasayfaResim/" + fu_makaleDosya.FileName);
                 cmd.Parameters.AddWithValue("@isim", TextBox2.Text);
                 cmd.ExecuteNonQuery();
+                cmd.Connection.Close();
                 Response.Redirect("referansDuzenleme.aspx");
 
             }
