@@ -74,7 +74,8 @@ public class AdminTests
         await browser.SignIn();
         var before = Open();
         for (var i = 0; i < 20; i++) await browser.Get("/yonetici/admin1.aspx");
-        Assert.True(Open() - before < 10, $"{Open() - before} connections left open");
+        var left = Open() - before;
+        Assert.True(left < 10, $"{left} connections left open");
     }
 
     [Theory]
