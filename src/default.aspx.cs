@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Configuration;
 using System.Data;
-using System.Data.SqlClient;
-using System.Configuration;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
