@@ -12,16 +12,16 @@ namespace cyroVio.yonetici
     {
         sqlbaglantisi baglan = new sqlbaglantisi();
         private String islem = "";
-        private String merdivenID = "";
-        private String merdivenID2 = "";
+        private String anasayfaResimID = "";
+        private String indexreferansID = "";
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Session["yoneticiAd"] == null)
             {
                 Response.Redirect("default.aspx");
             }
-            merdivenID = Request.QueryString["anasayfaResimID"];
-            merdivenID2 = Request.QueryString["indexreferansID"];
+            anasayfaResimID = Request.QueryString["anasayfaResimID"];
+            indexreferansID = Request.QueryString["indexreferansID"];
             islem = Request.QueryString["islem"];
             if (!Page.IsPostBack)
             {
@@ -36,7 +36,7 @@ namespace cyroVio.yonetici
             if (islem == "sil")
             {
                 SqlCommand cmdsil = new SqlCommand("delete from indexGaleri where anasayfaResimID=@id", baglan.baglan());
-                cmdsil.Parameters.AddWithValue("@id", merdivenID ?? "");
+                cmdsil.Parameters.AddWithValue("@id", anasayfaResimID ?? "");
                 cmdsil.ExecuteNonQuery();
                 cmdsil.Connection.Close();
                 Response.Redirect("admin1.aspx");
@@ -92,7 +92,7 @@ namespace cyroVio.yonetici
                 fuDosya.SaveAs(Server.MapPath("/anasayfaResim/" + fuDosya.FileName));
                 SqlCommand cmd = new SqlCommand("update indexGaleri set indexResim=@resim where anasayfaResimID=@id", baglan.baglan());
                 cmd.Parameters.AddWithValue("@resim", "/anasayfaResim/" + fuDosya.FileName);
-                cmd.Parameters.AddWithValue("@id", merdivenID ?? "");
+                cmd.Parameters.AddWithValue("@id", anasayfaResimID ?? "");
                 cmd.ExecuteNonQuery();
                 cmd.Connection.Close();
                 Response.Redirect("admin1.aspx");
