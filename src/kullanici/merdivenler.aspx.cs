@@ -11,10 +11,10 @@ namespace cyroVio.kullanici
     public partial class merdivenler : System.Web.UI.Page
     {
         sqlbaglantisi baglan = new sqlbaglantisi();
-        private String islem = "";
+        private String kategori = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            islem = Request.QueryString["merdiven"];
+            kategori = Request.QueryString["merdiven"];
             if (!IsPostBack)
             {
                 BindProductRepeater();
@@ -27,7 +27,7 @@ namespace cyroVio.kullanici
 
             using (SqlConnection con = new SqlConnection(strConnString))
             {
-                if (islem == "1")
+                if (kategori == "1")
                 {
                     string strQuery = "select * from merdivenler where kategori=1";
                     using (SqlCommand cmd = new SqlCommand("procBindAlProducts", con))
@@ -43,7 +43,7 @@ namespace cyroVio.kullanici
                         }
                     }
                 }
-                else if (islem == "2")
+                else if (kategori == "2")
                 {
                     string strQuery = "select * from merdivenler where kategori=2";
                     using (SqlCommand cmd = new SqlCommand("procBindAlProducts", con))
@@ -59,7 +59,7 @@ namespace cyroVio.kullanici
                         }
                     }
                 }
-                else if (islem == "3")
+                else if (kategori == "3")
                 {
                     string strQuery = "select * from merdivenler where kategori=3";
                     using (SqlCommand cmd = new SqlCommand("procBindAlProducts", con))
@@ -75,7 +75,7 @@ namespace cyroVio.kullanici
                         }
                     }
                 }
-                else if (islem == "4")
+                else if (kategori == "4")
                 {
                     string strQuery = "select * from merdivenler where kategori=4";
                     using (SqlCommand cmd = new SqlCommand("procBindAlProducts", con))
@@ -91,7 +91,7 @@ namespace cyroVio.kullanici
                         }
                     }
                 }
-                else if (islem == "5")
+                else if (kategori == "5")
                 {
                     string strQuery = "select * from merdivenler where kategori=5";
                     using (SqlCommand cmd = new SqlCommand("procBindAlProducts", con))
